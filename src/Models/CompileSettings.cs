@@ -45,7 +45,7 @@ namespace Scada.WebEngine.Compiler.Applications.Models
         ///     Gets or sets the data directory path.
         /// </summary>
         [Required(ErrorMessageResourceType = typeof (CompilerResources), ErrorMessageResourceName = "Validation_DirectoryPathRequired")]
-        [RegularExpression("", ErrorMessageResourceType = typeof(CompilerResources), ErrorMessageResourceName = nameof(CompilerResources.Validation_DirectoryPathInvalid))]
+        [RegularExpression(@"^[^<>""|?*]*$", ErrorMessageResourceType = typeof(CompilerResources), ErrorMessageResourceName = nameof(CompilerResources.Validation_DirectoryPathInvalid))]
         public string DataDirectoryPath
         {
             get { return _dataDirectoryPath; }

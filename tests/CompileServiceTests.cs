@@ -1,0 +1,140 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Xml.Serialization;
+using NLog;
+using NLog.Targets;
+using Scada.WebEngine.Compiler.Applications;
+using Scada.WebEngine.Compiler.Applications.Services;
+using Scada.WebEngine.Data.ScadaAPI;
+using Scada.WebEngine.Localization;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Scada.WebEngine.Compiler.Tests
+{
+    public class CompileServiceTests : IDisposable
+    {
+        private readonly string _directory = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+
+        public CompileServiceTests()
+        {
+            Directory.CreateDirectory(_directory);
+        }
+
+        private string DataDirectory
+        {
+            get { return Path.Combine(_directory, "Web"); }
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("SCADA_EDITOR_PROJECT", null);
+            Directory.Delete(_directory, true);
+        }
+
+        internal static ProgressCompletedEventArgs Compile(ICompileService service)
+        {
+            ProgressCompletedEventArgs completed = null;
+            var done = new ManualResetEventSlim();
+            service.Progress.ProgressCompleted += (sender, e) =>
+            {
+                completed = e;
+                done.Set();
+            };
+            service.Compile();
+            Assert.True(done.Wait(TimeSpan.FromSeconds(30)));
+            return completed;
+        }
+
+        internal static string OpenProject(string directory, string project)
+        {
+            string projectFile = Path.Combine(directory, "project.txt");
+            File.WriteAllText(projectFile, project);
+            Environment.SetEnvironmentVariable("SCADA_EDITOR_PROJECT", projectFile);
+            return Path.Combine(directory, "Web");
+        }
+
+        private CompileService CreateService(string project)
+        {
+            var service = new CompileService(new EnvironmentDouble());
+            service.CompileSettings.DataDirectoryPath = project == null ? DataDirectory : OpenProject(_directory, project);
+            return service;
+        }
+
+        [Fact]
+        public void CompileWritesTheBundleWithTheLogBesideIt()
+        {
+            CompileService service = CreateService("Plant\nPressure;Float\nValve;Bool\n");
+
+            ProgressCompletedEventArgs completed = Compile(service);
+
+            string bundleFile = Path.Combine(DataDirectory, "Plant.bundle");
+            DataBundle bundle;
+            using (var stream = File.OpenRead(bundleFile))
+                bundle = (DataBundle)new XmlSerializer(typeof(DataBundle)).Deserialize(stream);
+            Assert.Equal("Plant", bundle.ProjectName);
+            Assert.Equal(new[] { "Pressure:Float", "Valve:Bool" }, bundle.Variables.Select(v => v.Name + ":" + v.DataType));
+            Assert.Equal(Path.Combine(DataDirectory, "Plant.log"), service.LatestLogFilePath);
+            Assert.True(File.Exists(service.LatestLogFilePath));
+            Assert.False(completed.IsFatalErrorOccurred || completed.IsErrorOccurred || completed.IsWarningOccurred);
+            Assert.False(service.IsCompileExecuting);
+        }
+
+        [Theory]
+        [InlineData("Plant\nValve;Bool\nValve;Int\n", false, true, false, null)]
+        [InlineData("Plant\nValve;Bool\nLevel;\n", false, false, true, "Valve")]
+        [InlineData("\nValve;Bool\n", true, false, false, null)]
+        public void CompileReportsWhatWentWrong(string project, bool fatal, bool error, bool warning, string bundledVariables)
+        {
+            CompileService service = CreateService(project);
+
+            ProgressCompletedEventArgs completed = Compile(service);
+
+            Assert.Equal(new[] { fatal, error, warning }, new[] { completed.IsFatalErrorOccurred, completed.IsErrorOccurred, completed.IsWarningOccurred });
+            string bundleFile = Path.Combine(DataDirectory, "Plant.bundle");
+            Assert.Equal(bundledVariables != null, File.Exists(bundleFile));
+            if (bundledVariables != null)
+                Assert.Contains("<Name>" + bundledVariables + "</Name>", File.ReadAllText(bundleFile));
+        }
+
+        [Fact]
+        public void CompileWithoutTheEditorLogsThatItIsNotRunning()
+        {
+            var memory = new MemoryTarget("memory");
+            LogManager.Configuration.AddRuleForAllLevels(memory);
+            LogManager.ReconfigExistingLoggers();
+            try
+            {
+                Compile(CreateService(null));
+
+                Assert.Contains(memory.Logs, line => line.Contains(CompilerResources.CompilerViewModel_EditorNotRunning_Message));
+                Assert.False(Directory.Exists(DataDirectory));
+            }
+            finally
+            {
+                LogManager.Configuration.RemoveTarget("memory");
+                LogManager.ReconfigExistingLoggers();
+            }
+        }
+
+        [Fact]
+        public void DataDirectoryPathIsValidatedAndSaved()
+        {
+            var environment = new EnvironmentDouble();
+            var settings = new CompileService(environment).CompileSettings;
+
+            settings.DataDirectoryPath = "";
+            Assert.True(settings.HasErrors);
+            settings.DataDirectoryPath = DataDirectory;
+            Assert.False(settings.HasErrors);
+            settings.DataDirectoryPath = DataDirectory + "|";
+            Assert.True(settings.HasErrors);
+            settings.DataDirectoryPath = DataDirectory;
+            Assert.False(settings.HasErrors);
+            Assert.Equal(DataDirectory, environment.GetSetting<string>("DataDirectoryPath"));
+        }
+    }
+}
