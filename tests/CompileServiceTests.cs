@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Xml.Serialization;
 using NLog;
 using NLog.Targets;
@@ -11,59 +10,10 @@ using Scada.WebEngine.Data.ScadaAPI;
 using Scada.WebEngine.Localization;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Scada.WebEngine.Compiler.Tests
 {
-    public class CompileServiceTests : IDisposable
+    public class CompileServiceTests : TestsInTempDirectory
     {
-        private readonly string _directory = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-
-        public CompileServiceTests()
-        {
-            Directory.CreateDirectory(_directory);
-        }
-
-        private string DataDirectory
-        {
-            get { return Path.Combine(_directory, "Web"); }
-        }
-
-        public void Dispose()
-        {
-            Environment.SetEnvironmentVariable("SCADA_EDITOR_PROJECT", null);
-            Directory.Delete(_directory, true);
-        }
-
-        internal static ProgressCompletedEventArgs Compile(ICompileService service)
-        {
-            ProgressCompletedEventArgs completed = null;
-            var done = new ManualResetEventSlim();
-            service.Progress.ProgressCompleted += (sender, e) =>
-            {
-                completed = e;
-                done.Set();
-            };
-            service.Compile();
-            Assert.True(done.Wait(TimeSpan.FromSeconds(30)));
-            return completed;
-        }
-
-        internal static string OpenProject(string directory, string project)
-        {
-            string projectFile = Path.Combine(directory, "project.txt");
-            File.WriteAllText(projectFile, project);
-            Environment.SetEnvironmentVariable("SCADA_EDITOR_PROJECT", projectFile);
-            return Path.Combine(directory, "Web");
-        }
-
-        private CompileService CreateService(string project)
-        {
-            var service = new CompileService(new EnvironmentDouble());
-            service.CompileSettings.DataDirectoryPath = project == null ? DataDirectory : OpenProject(_directory, project);
-            return service;
-        }
-
         [Fact]
         public void CompileWritesTheBundleWithTheLogBesideIt()
         {
@@ -123,7 +73,7 @@ namespace Scada.WebEngine.Compiler.Tests
         [Fact]
         public void DataDirectoryPathIsValidatedAndSaved()
         {
-            var environment = new EnvironmentDouble();
+            var environment = new EnvironmentService();
             var settings = new CompileService(environment).CompileSettings;
 
             settings.DataDirectoryPath = "";
