@@ -27,15 +27,17 @@ namespace Scada.WebEngine.Compiler.Applications.Models
             DataDirectoryPath = environmentService.GetSetting<string>("DataDirectoryPath");
             if (string.IsNullOrEmpty(DataDirectoryPath))
             {
-                RegistryKey regKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\DRABEVAN\DataDir");
-                if (regKey != null)
+                using (RegistryKey regKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\DRABEVAN\DataDir"))
                 {
-                    var userDataPath = regKey.GetValue("UserData") as string;
-                    if (!string.IsNullOrEmpty(userDataPath))
+                    if (regKey != null)
                     {
-                        DataDirectoryPath = Path.Combine(userDataPath, "Web");
+                        var userDataPath = regKey.GetValue("UserData") as string;
+                        if (!string.IsNullOrEmpty(userDataPath))
+                        {
+                            DataDirectoryPath = Path.Combine(userDataPath, "Web");
+                        }
                     }
-                } 
+                }
                 if (string.IsNullOrEmpty(DataDirectoryPath))
                     DataDirectoryPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonDocuments);
             }
