@@ -48,12 +48,12 @@ namespace Scada.WebEngine.Compiler.Applications.Controller
             _exitCommand = new DelegateCommand(OnClose, OnCanClose);
             _compileCommand = new DelegateCommand(OnCompileCommand, OnCanExecuteCompileCommand);
 
-            PropertyChangedEventManager.AddHandler(_compileService, OnCompileProgessChanged, "IsCompileExecuting");
+            PropertyChangedEventManager.AddHandler(_compileService, OnCompileProgressChanged, "IsCompileExecuting");
             PropertyChangedEventManager.AddHandler(_compileService.CompileSettings, OnCompileSettingsHasErrorsChanged,
                 "HasErrors");
         }
 
-        private void OnCompileProgessChanged(object sender, PropertyChangedEventArgs propertyChangedEventArgs)
+        private void OnCompileProgressChanged(object sender, PropertyChangedEventArgs propertyChangedEventArgs)
         {
             UpdateCommands();
         }
@@ -95,8 +95,8 @@ namespace Scada.WebEngine.Compiler.Applications.Controller
         /// </summary>
         public void Run()
         {
-            var shellViewModel = _compositionContainer.GetExportedValue<CompileViewModel>();
-            _shellViewModel.ContentView = shellViewModel.View;
+            var compileViewModel = _compositionContainer.GetExportedValue<CompileViewModel>();
+            _shellViewModel.ContentView = compileViewModel.View;
 
             _shellViewModel.Show();
         }
