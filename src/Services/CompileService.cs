@@ -69,7 +69,7 @@ namespace Scada.WebEngine.Compiler.Applications.Services
                 if (!string.IsNullOrEmpty (message))
                     ProgressLogger.Info(message);
 
-                Progress.ReportProgressChanged(e.ProgressPercentage, (string) e.UserState);
+                Progress.ReportProgressChanged(e.ProgressPercentage, message);
             };
             worker.RunWorkerCompleted += delegate(object sender, RunWorkerCompletedEventArgs e)
             {
